@@ -1,0 +1,9 @@
+using UnityEngine;
+using AdmobInternalNamespace;
+
+public class AdManager : MonoBehaviour {
+
+	public void mostrar_interstitial(){
+		GoogleMobileAd.ShowInterstitialAd();
+	}
+}
