@@ -252,6 +252,11 @@ public class MasterScript : MonoBehaviour {
 			pausa = false;
 			Singletone<AdManager>.instance.mostrar_interstitial();
 			break;
+		case "pista1":
+		case "pista2":
+		case "pista3":
+			_pista = int.Parse(s.Substring(5));
+			break;
 		case "resume":
 			UnityEngine.Time.timeScale = 1f;
 			pausa = false;
@@ -377,8 +382,8 @@ public class MasterScript : MonoBehaviour {
 				k = (i-1)*2 + (j-1);
 				if(k < longitud){
 					// A pair summing to 10 is sent as 11 rather than the second count. A strike
-					// pair is 10 + -1 = 9, so it never matches here.
-					if(j == 2 && p[k] + p[k-1] == 10){
+					// pair is 10 + -1 = 9, and frame 10's strike then 0 is not a spare either.
+					if(j == 2 && p[k-1] != 10 && p[k] + p[k-1] == 10){
 						GameObject.Find ("marc" + i.ToString()+j.ToString()).GetComponent<marcadorScript>().setPuntos(11);
 					}else{
 						Debug.Log ("Asignamos puntos");
@@ -419,7 +424,7 @@ public class MasterScript : MonoBehaviour {
 							//Sacamos la siguiente tirada
 							lanzamiento += p[k2];
 							k2++;
-							if(k2 < p.Count && lanzamiento == 20){//El strike indica que hay que lanzar la tercera
+							if(k2 < p.Count){//El strike indica que hay que lanzar la tercera
 								lanzamiento += p[k2];
 							}
 						}else{//Si no tenemos la sumo
@@ -439,8 +444,9 @@ public class MasterScript : MonoBehaviour {
 					if(k2 < p.Count){
 						// On a strike, the extra k2++ jumps over the -1 placeholder to the next
 						// frame's first ball. If that ball is also a strike, two more steps skip
-						// its placeholder to reach the frame after. Example: 10,-1,10,-1,7,2 gives
-						// frame 1 = 27. Bonus balls not yet thrown are left out until they exist.
+						// its placeholder to reach the frame after; one step in frame 10, which has
+						// none. Example: 10,-1,10,-1,7,2 gives frame 1 = 27. Bonus balls not yet
+						// thrown are left out until they exist.
 						if(lanzamiento == 10){//Si hemos tirado un strike o un spare
 							//Sacamos la siguiente tirada
 							k2++;
@@ -448,7 +454,9 @@ public class MasterScript : MonoBehaviour {
 								lanzamiento += p[k2];
 								if(p[k2] == 10){//Si la siguiente tirada es tambien un strike tenemos que lanzar de nuevo
 									k2++;
-									k2++;
+									if(k2 != 19){
+										k2++;
+									}
 									if(k2 < p.Count){
 										lanzamiento += p[k2];
 									}
