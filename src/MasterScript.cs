@@ -206,7 +206,7 @@ public class MasterScript : MonoBehaviour {
 			break;
 		case "boton_pause":
 			// Stopping scaled time also stalls pending Invoke calls and the waits in goChamp until
-			// "resume" or "retry".
+			// "resume", or until "retry" or "back_to_menu" cancels the next turn and the CPU's throw.
 			UnityEngine.Time.timeScale = 0f;
 			Debug.Log ("Boton pause");
 			pausa = true;
@@ -216,6 +216,8 @@ public class MasterScript : MonoBehaviour {
 			MenuSelBola.SetActive(false);
 			interfazDerrota.SetActive(false);
 			audio.Stop();
+			CancelInvoke("nuevoTurno");
+			CancelInvoke("simularTirada");
 			UnityEngine.Time.timeScale = 1f;
 			sourceMusicGame.Stop();
 			sourceMusicMenu.Play();
@@ -238,6 +240,8 @@ public class MasterScript : MonoBehaviour {
 			marcador.SetActive(true);
 			interfazDerrota.SetActive(false);
 			audio.Stop();
+			CancelInvoke("nuevoTurno");
+			CancelInvoke("simularTirada");
 			UnityEngine.Time.timeScale = 1f;
 			// In quick play the track stays and cargarBola replaces the ball. A championship retry
 			// goes back through goChamp and ball selection, and "avanzar_play" then loads a new
