@@ -1418,8 +1418,6 @@ public class MasterScript : MonoBehaviour {
 		}
 	}
 	
-	private static Dictionary<string, int> lc;
-	
 	private void Awake() {
 		
 	}
